@@ -33,8 +33,8 @@ public class CanvasController : MonoBehaviour
     }
     void Update()
     {
-        // The Escape key (Android back) toggles the exit box. Closing it this way does not show
-        // the main panel again, unlike ExitNo.
+        // The Escape key (Android back) toggles the exit box. Closing it this way shows the main
+        // panel again, as ExitNo does.
         if (Input.GetKeyUp(KeyCode.Escape))
         {
             if (Exit_box.activeSelf == false)
@@ -45,6 +45,7 @@ public class CanvasController : MonoBehaviour
             else
             {
                 Exit_box.SetActive(false);
+                MainMenuPanel.SetActive(true);
             }
             
         }
@@ -56,6 +57,7 @@ public class CanvasController : MonoBehaviour
     }
     public void MoreGames()
     {
+        Application.OpenURL("https://play.google.com/store/apps/developer?id=Sample+Publisher");
     }
     public void Sound()
     {

@@ -25,8 +25,7 @@ public class ChangeCameraView1 : MonoBehaviour
     //碰撞检测函数
     void OnTriggerEnter(Collider Col)
     {
-        // Same switch as ChangeCameraView, but nothing here starts offcam. The view camera stays
-        // on and the selected car camera and the canvas stay hidden.
+        // Same switch as ChangeCameraView; offcam gives control back after two seconds.
         if (Col.gameObject.tag == "TrEngine")
         {
             viewCam.SetActive(true);
@@ -49,11 +48,11 @@ public class ChangeCameraView1 : MonoBehaviour
             {
                 camsssssssssssssss3.SetActive(false);
             }
+            StartCoroutine(offcam());
         }
     }
     /// <summary>
-    /// Restores the canvas and the selected car camera after two seconds. It only runs if something
-    /// starts it.
+    /// Restores the canvas and the selected car camera after two seconds.
     /// </summary>
     IEnumerator offcam()
     {

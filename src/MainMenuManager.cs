@@ -64,7 +64,7 @@ public class MainMenuManager : MonoBehaviour
 
     void ShowAdDelay()
     {
-
+        ADController.instance.ShowChaPing();
     }
     void Start()
     {

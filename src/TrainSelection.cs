@@ -282,13 +282,13 @@ public class TrainSelection : MonoBehaviour
 
     public void RewardBought2()
     {
-        PlayerPrefs.SetInt("bought2", 2);
+        PlayerPrefs.SetInt("bought2", 1);
         Buy2.SetActive(false);
     }
 
     public void RewardBought3()
     {
-        PlayerPrefs.SetInt("bought3", 3);
+        PlayerPrefs.SetInt("bought3", 1);
         Buy3.SetActive(false);
     }
 }
