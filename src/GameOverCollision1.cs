@@ -26,16 +26,16 @@ public class GameOverCollision1 : MonoBehaviour
         {
             Explosion.SetActive(true);
             // Shows the explosion first, then the game-over screen after a 0.3 second delay.
-            StartCoroutine(overfun());
+            StartCoroutine(ShowGameOver());
         }
     }
-    IEnumerator overfun()
+    IEnumerator ShowGameOver()
     {
         // WaitForSeconds uses scaled time, so the delay must finish before timeScale is set to 0.
         yield return new WaitForSeconds(0.3f);
         over.SetActive(true);
         gamePlay.SetActive(false);
-        // overBool makes the log line run only once, even if several collisions start overfun.
+        // overBool makes the log line run only once, even if several collisions start ShowGameOver.
         if (overBool)
         {
             overBool = false;

@@ -20,7 +20,7 @@ public class MainMenuManager : MonoBehaviour
     public GameObject QuitPanel;
     bool levels;
     bool quit;
-    int i;
+    int camStep;
     /// <summary>
     /// Static, so it survives scene reloads. Only the first Start after launch sets it; every later
     /// return to the menu takes the ShowAdDelay branch.
@@ -28,19 +28,19 @@ public class MainMenuManager : MonoBehaviour
     public static bool showAdDelayBool;
 
     /// <summary>
-    /// i holds the next step. Example: i goes 0, 1, 2, 0, targeting camPos1, camPos2, then camPos3
-    /// before wrapping.
+    /// camStep holds the next step. Example: camStep goes 0, 1, 2, 0, targeting camPos1, camPos2,
+    /// then camPos3 before wrapping.
     /// </summary>
     void CamChanging()
     {
-        if (i==2)
+        if (camStep==2)
         {
             CameraScript.targetFixedPosition = camPos3;
-            i = 0;
+            camStep = 0;
         }
         else
         {
-            if (i == 0)
+            if (camStep == 0)
             {
                 CameraScript.targetFixedPosition = camPos1;
             }
@@ -48,7 +48,7 @@ public class MainMenuManager : MonoBehaviour
             {
                 CameraScript.targetFixedPosition = camPos2;
             }
-            i++;
+            camStep++;
         }
     
     }
@@ -68,7 +68,7 @@ public class MainMenuManager : MonoBehaviour
     }
     void Start()
     {
-        i = 0;
+        camStep = 0;
         // timeScale is global and persists across scene loads, so it is reset to normal speed on
         // every menu load.
         Time.timeScale = 1f;
