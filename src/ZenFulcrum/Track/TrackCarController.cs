@@ -3,22 +3,20 @@ namespace ZenFulcrum.Track {
     using UnityEngine.UI;
 
     public class TrackCarController : MonoBehaviour {
-        float a;
         public Slider speedSlider;
 
         float velocity;
-        TrackCart track;
+        TrackCart cart;
         float brake;
         float acc;
 
 
-        float t;
         void Start() {
             GamePlayManager.SpeedValue = speedSlider.value;
 
-            track = GetComponent<TrackCart>();
-            brake = track.CurrentTrack.brakes.maxForce;
-            acc = track.CurrentTrack.brakes.targetSpeed;
+            cart = GetComponent<TrackCart>();
+            brake = cart.CurrentTrack.brakes.maxForce;
+            acc = cart.CurrentTrack.brakes.targetSpeed;
         }
 
         void Update() {
@@ -44,24 +42,24 @@ namespace ZenFulcrum.Track {
 
         public void Brake() {
 
-            track.CurrentTrack.brakes.maxForce = 5f;
+            cart.CurrentTrack.brakes.maxForce = 5f;
         }
 
         public void SpeedUpDownSlider() {
-            if (track.CurrentTrack) {
+            if (cart.CurrentTrack) {
                 // Exact zero only happens after the brake snap or the slider's minimum; any other
                 // value uses the lighter brake force of 2.
                 if (speedSlider.value == 0f) {
-                    track.CurrentTrack.brakes.maxForce = 5f;
+                    cart.CurrentTrack.brakes.maxForce = 5f;
                 }
                 else {
-                    track.CurrentTrack.brakes.maxForce = 2f;
+                    cart.CurrentTrack.brakes.maxForce = 2f;
                 }
                 // Both targets follow the slider, so the cart is driven and braked toward the same
                 // speed.
-                track.CurrentTrack.acceleration.targetSpeed = speedSlider.value;
-                track.CurrentTrack.brakes.targetSpeed = speedSlider.value;
-                track.CurrentTrack.acceleration.maxForce = 5f;
+                cart.CurrentTrack.acceleration.targetSpeed = speedSlider.value;
+                cart.CurrentTrack.brakes.targetSpeed = speedSlider.value;
+                cart.CurrentTrack.acceleration.maxForce = 5f;
             }
         }
     }
