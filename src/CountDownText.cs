@@ -23,11 +23,11 @@ public class CountDownText : MonoBehaviour
         // red.
         if (countdownText == "1")
         {
-            countGo.GetComponent<Text>().color = Color.red;
+            countGo.color = Color.red;
         }
         if (countdownText == "Go!!!")
         {
-            countGo.GetComponent<Text>().color = Color.red;
+            countGo.color = Color.red;
         }
         // Copying every frame means a string set by the coroutine shows on the next frame, with no
         // extra call needed.
@@ -46,8 +46,7 @@ public class CountDownText : MonoBehaviour
         yield return new WaitForSeconds(0.6f);
         countdownText = "1";
         yield return new WaitForSeconds(0.6f);
-        // A single space rather than an empty string, so this step shows a blank label without
-        // matching the later "" checks.
+        // A single space rather than an empty string: this step shows a blank label.
         countdownText = " ";
         yield return new WaitForSeconds(1f);
         countdownText = "STOP!!!";

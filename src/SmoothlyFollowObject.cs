@@ -18,7 +18,7 @@ public class SmoothlyFollowObject : MonoBehaviour
     // Update is called once per frame
     void LateUpdate()
     {
-        Vector3 desiredPosition = this.lookat.transform.position + offset;
+        Vector3 desiredPosition = lookat.position + offset;
         if(smooth)
         {
             // Covers 12.5% of the remaining distance each frame, so catch-up speed depends on
